@@ -594,7 +594,7 @@ namespace ExifTimestamp
                                     try {
                                         // The times were set before the move, so if the move
                                         // fails, the file keeps its new times while this row shows
-                                        // "×". Rollback will not undo it.
+                                        // "×". Rollback restores them.
                                         System.IO.File.Move(imgFile, newFullPath);
                                     }
                                     catch (Exception) {
@@ -714,10 +714,11 @@ namespace ExifTimestamp
                 progressBar.Value = i + 1;
                 Application.DoEvents();
 
-                // Only rows marked "○", or renamed but marked "×" after a failed move, get here.
-                // Empty rows were never written, and "×" or "－" rows are left as they are.
+                // Rows marked "○" or "×" by this run get here, "×" ones too since their times may
+                // be set before a failed move. Empty rows were never written, and "－" rows are
+                // left as they are.
                 if (li.Items[i].SubItems[SUBITEM_STATUS].Text.Length != 0) {
-                    if (!li.Items[i].SubItems[SUBITEM_STATUS].Text.Equals("×") && !li.Items[i].SubItems[SUBITEM_STATUS].Text.Equals("－")) {
+                    if (!li.Items[i].SubItems[SUBITEM_STATUS].Text.Equals("－")) {
                         string imgFile = li.Items[i].Text;
                         DateTime fileDateTime = (DateTime)(li.Items[i].SubItems[SUBITEM_FILENAME].Tag);
                         // The rename column holds a bare file name, not a path. It is joined to

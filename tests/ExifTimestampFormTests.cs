@@ -117,6 +117,26 @@ namespace ExifTimestamp.Tests
         }
 
         [Fact]
+        public void UndoRestoresTheFileWhoseRenameFailed()
+        {
+            // 撮影日が同じ 2 つのファイルは同じ名前になり、2 つ目の名前変更が失敗します。
+            string x = Photo("X.jpg");
+            string y = Photo("Y.jpg");
+            Open();
+            Drop(x, y);
+            Field<CheckBox>("checkRename").Checked = true;
+
+            Click("buttonExec");
+            Assert.Equal("○", Cell(0, SUBITEM_STATUS));
+            Assert.Equal(new[] { "×", "ファイル名を変更できません" }, new[] { Cell(1, SUBITEM_STATUS), Cell(1, SUBITEM_MESSAGE) });
+
+            Click("buttonExec");
+            Assert.Equal(before, File.GetLastWriteTime(x));
+            Assert.Equal(before, File.GetLastWriteTime(y));
+            Assert.False(File.Exists(Path.Combine(dir, "20150321-140509.jpg")));
+        }
+
+        [Fact]
         public void OptionsAreKeptAndInitialValuesFillTheGaps()
         {
             Open();
