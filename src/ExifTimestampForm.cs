@@ -347,7 +347,7 @@ namespace ExifTimestamp
                             li.Items[i].SubItems[SUBITEM_RENAME].Text = "";
                         }
                     }
-                    adjusttListView();
+                    adjustListView();
                     wait.End();
                 }
             }
@@ -396,7 +396,7 @@ namespace ExifTimestamp
         /// <summary>
         /// リストビューのアイテム名を自動調整
         /// </summary>
-        private void adjusttListView()
+        private void adjustListView()
         {
             for (int i = 0; i < listViewFile.Columns.Count; i++) {
                 // A width of -2 sizes each column to fit its header or its content. The file name
@@ -684,7 +684,7 @@ namespace ExifTimestamp
                 }
             }
 
-            adjusttListView();
+            adjustListView();
             if (mode) {
                 labelStatus.Text = string.Format("成功:{0}  失敗:{1}", success, fault);
             }
