@@ -724,17 +724,17 @@ namespace ExifTimestamp
                         // The rename column holds a bare file name, not a path. It is joined to
                         // the original file's folder, which is also the folder the rename moved
                         // the file into.
-                        string newPath = (string)(li.Items[i].SubItems[SUBITEM_RENAME].Text);
+                        string newFile = li.Items[i].SubItems[SUBITEM_RENAME].Text;
 
                         // ファイル名変更したファイルを元に戻す
-                        if (newPath.Length > 0) {
+                        if (newFile.Length > 0) {
                             string dirName = Path.GetDirectoryName(imgFile);
-                            string oldFullPath = Path.Combine(dirName, newPath);
+                            string newFullPath = Path.Combine(dirName, newFile);
                             try {
                                 // Move failures are ignored. The time restore below still runs on
                                 // the original path, and it fails quietly if the file is not
                                 // there.
-                                System.IO.File.Move(oldFullPath, imgFile);
+                                System.IO.File.Move(newFullPath, imgFile);
                             }
                             catch (Exception) { }
                         }
