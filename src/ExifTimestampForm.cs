@@ -1,7 +1,7 @@
 /*
  * ExifTimestamp
  *
- * @(#)ExifTimestamp.cs
+ * @(#)ExifTimestampForm.cs
  */
 using System;
 using System.IO;
