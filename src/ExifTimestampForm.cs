@@ -262,6 +262,11 @@ namespace ExifTimestamp
         /// <param name="sender">イベントを起動したオブジェクト</param>
         /// <param name="e">イベントパラメータ</param>
         private void file_DragDrop(object sender, DragEventArgs e) {
+            // The bottom panel is disabled only while a run's loop reads the list, so a drop then
+            // is ignored rather than clearing the list under it.
+            if (!panelBottom.Enabled) {
+                return;
+            }
             this.Activate();
             wait.Start();
 

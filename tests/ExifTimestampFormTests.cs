@@ -76,11 +76,15 @@ namespace ExifTimestamp.Tests
         public void ExecSetsExifTimeAndUndoPutsTheOriginalBack()
         {
             string photo = Photo("IMG.jpg");
+            string other = Photo("other.jpg");
             Open();
             Drop(photo);
 
+            // 実行中にドロップされたファイルは無視され、一覧の処理は続きます。
+            form.BeginInvoke((Action)(() => Drop(other)));
             Click("buttonExec");
             Assert.Equal("○", Cell(0, SUBITEM_STATUS));
+            Assert.Equal(before, File.GetLastWriteTime(other));
             Assert.Equal(taken, File.GetLastWriteTime(photo));
             Assert.Equal(taken, File.GetCreationTime(photo));
             Assert.Equal("成功:1  失敗:0", Field<Label>("labelStatus").Text);
