@@ -277,6 +277,10 @@ namespace ExifTimestamp
             // Dropping new files leaves the previous run's changes in place and drops the undo for
             // them, since the list that held the original times is cleared.
             execFlag = false;
+            // The options that Exec locked follow checkRename again, as on load.
+            checkRename.Enabled = true;
+            groupOption.Enabled = checkRename.Checked;
+            buttonRedraw.Enabled = checkRename.Checked;
 
             // 以前のリストの消去
             listViewFile.Items.Clear();

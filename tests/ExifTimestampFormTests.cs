@@ -93,6 +93,11 @@ namespace ExifTimestamp.Tests
             Click("buttonExec");
             Assert.Equal(before, File.GetLastWriteTime(photo));
             Assert.Equal("実行", Field<Button>("buttonExec").Text);
+
+            // 実行の後に新しいファイルをドロップすると、名前変更の設定をまた変えられます。
+            Click("buttonExec");
+            Drop(other);
+            Assert.True(Field<CheckBox>("checkRename").Enabled);
         }
 
         [Fact]
