@@ -736,16 +736,18 @@ namespace ExifTimestamp
                         string newFile = li.Items[i].SubItems[SUBITEM_RENAME].Text;
 
                         // ファイル名変更したファイルを元に戻す
-                        if (newFile.Length > 0) {
+                        // Only a "○" row was moved; a "×" row's move failed or was never tried.
+                        if (newFile.Length > 0 && li.Items[i].SubItems[SUBITEM_STATUS].Text.Equals("○")) {
                             string dirName = Path.GetDirectoryName(imgFile);
                             string newFullPath = Path.Combine(dirName, newFile);
                             try {
-                                // Move failures are ignored. The time restore below still runs on
-                                // the original path, and it fails quietly if the file is not
-                                // there.
                                 System.IO.File.Move(newFullPath, imgFile);
                             }
-                            catch (Exception) { }
+                            catch (Exception) {
+                                // A file that cannot be moved back keeps its new name and times,
+                                // so its row is left as it is.
+                                continue;
+                            }
                         }
 
                         // ファイルの更新時間を元に戻す
