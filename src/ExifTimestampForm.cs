@@ -461,7 +461,7 @@ namespace ExifTimestamp
                         strdate = strdate.Trim('\0');
                         // A value that does not parse throws into the catch below, so the whole
                         // file is reported as having no Exif.
-                        fileDateTime = DateTime.ParseExact(strdate, "yyyy:MM:dd HH:mm:ss", null);
+                        fileDateTime = DateTime.ParseExact(strdate, "yyyy:MM:dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                         exifDateTimeFind = true;
                     }
                 }
